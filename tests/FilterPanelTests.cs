@@ -155,14 +155,13 @@ namespace DRAVEVIO.Robotics.Tps.Controls.Tests {
 
         [Fact]
         public void SetTabPageSelectsOnlyPagesThatExist() {
-            TabControl tabs = Tabs;
             Assert.True(_panel.SetTabPage(2));
-            Assert.Equal(1, tabs.SelectedIndex);
+            Assert.Equal(1, Tabs.SelectedIndex);
             Assert.False(_panel.SetTabPage(0));
             Assert.False(_panel.SetTabPage(3));
-            Assert.Equal(1, tabs.SelectedIndex);
+            Assert.Equal(1, Tabs.SelectedIndex);
             Assert.True(_panel.SetTabPage(1));
-            Assert.Equal(0, tabs.SelectedIndex);
+            Assert.Equal(0, Tabs.SelectedIndex);
         }
 
         [Fact]
