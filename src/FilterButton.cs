@@ -10,7 +10,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls {
 		/// This hides Button.PerformClick rather than overriding it, so a call through a Button
 		/// reference still reaches the base method.
 		/// </summary>
-		public void PerformClick() {
+		public new void PerformClick() {
 			base.OnClick( EventArgs.Empty );
 		}
 	}
