@@ -180,7 +180,7 @@ namespace DRAVEVIO.Robotics.Tps.Controls {
             this.Location = new Point(638 - this.Width,20);
 
             _tabCtrl.Size          = new Size(391,298);
-            _tabCtrl.Location      = new Point(1,1);
+            _tabCtrl.Location      = new Point(_borderWidth,_borderWidth);
             
             _tbView.Size       = _tabCtrl.Size;
             _tbView.Location   = new Point(0,50);
